@@ -1,7 +1,7 @@
 using System;
 using System.Activities;
 using System.IO;
-using Namespace_f067;
+using RandomStringGenerator;
 using UiPath;
 using Xunit;
 

@@ -76,7 +76,7 @@ namespace RandomStringGenerator
             Implementation = GetImplementation;
             // The message is a VisualBasicValue, so its text runs through this compiled expression
             // root instead of being parsed at run time.
-            CompiledExpressionInvoker.SetCompiledExpressionRootForImplementation(this, new Namespace_f067.Main_Expressions(this));
+            CompiledExpressionInvoker.SetCompiledExpressionRootForImplementation(this, new Main_Expressions(this));
         }
 
         /// <summary>

@@ -3,7 +3,7 @@ using System.Activities;
 using System.Activities.Expressions;
 using System.Linq;
 
-namespace Namespace_f067
+namespace RandomStringGenerator
 {
     /// <summary>
     /// Compiled expression root of Main.xaml: runs the expression text of Main's activities as
