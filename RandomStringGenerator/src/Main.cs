@@ -85,37 +85,33 @@ namespace RandomStringGenerator
         /// </summary>
         private System.Activities.Activity GetImplementation()
         {
-            var __handler_LogMessage_1_DisplayName = "Log random 10 chars string";
-            var __handler_LogMessage_1_Level_typeArguments = "Literal<LogLevel>";
-            // Random.Next excludes its upper bound, so each code falls in 65..89 and maps to 'A'
-            // through 'Y'; Enumerable.Range(0, 10) gives exactly ten such characters.
-            var __handler_LogMessage_1_Message_value = "String.Join(String.Empty, Enumerable.Range(0, 10).Select(Function(i) Convert.ToChar(new Random().Next(65,90))))";
-            var Main_DisplayName = "Main Sequence";
-            var Main = new Sequence()
+            var mainSequence = new Sequence()
             {
                 Activities = 
                 {
                     Init(new UiPath.Core.Activities.LogMessage()
                     {
-                        DisplayName = __handler_LogMessage_1_DisplayName,
+                        DisplayName = "Log random 10 chars string",
                         Level = new InArgument<LogLevel>()
                         {
                             Expression = new Literal<LogLevel>()
                             {
                                 Result = null,
-                                DisplayName = __handler_LogMessage_1_Level_typeArguments,
+                                DisplayName = "Literal<LogLevel>",
                                 Value = LogLevel.Info,
                             },
                             EvaluationOrder = -1,
                         },
-                        Message = new InArgument<object>(new VisualBasicValue<object>(__handler_LogMessage_1_Message_value)),
+                        // Random.Next excludes its upper bound, so each code falls in 65..89 and maps to 'A'
+                        // through 'Y'; Enumerable.Range(0, 10) gives exactly ten such characters.
+                        Message = new InArgument<object>(new VisualBasicValue<object>("String.Join(String.Empty, Enumerable.Range(0, 10).Select(Function(i) Convert.ToChar(new Random().Next(65,90))))")),
                     }, "LogMessage_1"),
                 },
-                DisplayName = Main_DisplayName,
+                DisplayName = "Main Sequence",
             };
             // The root sequence gets its id last, after its child has been registered inside the
             // initializer.
-            return Init(Main, "Sequence_1");
+            return Init(mainSequence, "Sequence_1");
         }
 
         /// <summary>
