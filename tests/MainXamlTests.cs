@@ -5,7 +5,7 @@ using RandomStringGenerator;
 using UiPath;
 using Xunit;
 
-public class JobTests
+public class MainXamlTests
 {
     [Fact]
     public void MapsOnlyMainXamlToMain()
